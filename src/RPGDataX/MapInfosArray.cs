@@ -1,0 +1,7 @@
+namespace RPG
+{
+	public struct MapInfosArray 
+	{
+		public MapInfos[] MapInfoArray;
+	}
+}

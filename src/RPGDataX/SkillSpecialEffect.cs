@@ -1,0 +1,10 @@
+namespace RPG
+{
+	public enum SkillSpecialEffect
+	{
+		None,
+		Hide,
+		Hunt
+	}
+	
+}
