@@ -24,6 +24,7 @@ namespace RPG
 			this.data = new int[sizex * sizey];
 			this.sizex = sizex;
 			this.sizey = sizey;
+			this.sizez = 1;
 		}
 
 		public int getValue(int i, int j, int k)
