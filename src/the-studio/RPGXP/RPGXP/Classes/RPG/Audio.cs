@@ -16,6 +16,7 @@ namespace RPG
         #region ME
         public static void bgm_fade(int time)
         {
+            BGM.fade(time);
         }
         #endregion
     }

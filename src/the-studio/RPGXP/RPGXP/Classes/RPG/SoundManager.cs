@@ -516,6 +516,7 @@ namespace RPG
             this.BGS.IsLooped = true;
             this.BGS.Pitch = (pitch - 100) / 100f;
             this.BGS.Volume = (volume / 100f) * this.soundVolume;
+            this.BGSvolume = this.BGS.Volume;
             this.BGS.Play();
         }
 
