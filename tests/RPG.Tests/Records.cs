@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using RPG;
 using Xunit;
 
@@ -18,6 +19,9 @@ namespace RPG.Tests
         static readonly HashSet<string> NotSaved = new HashSet<string> { "passages", "test_battlers", "events" };
         const int MaxDepth = 5;
         static int next = 1000;
+
+        // distinct values, also when test classes fill records in parallel
+        static int Next() => Interlocked.Increment(ref next);
 
         // a command's digested parameters (object[]) are not saved either
         static bool Saved(FieldInfo field)
@@ -45,12 +49,12 @@ namespace RPG.Tests
 
         static object Make(Type type, object current, int depth)
         {
-            if (type == typeof(int)) return next++;
-            if (type == typeof(long)) return (long)next++ << 33;
-            if (type == typeof(float)) return next++ + 0.5f;
+            if (type == typeof(int)) return Next();
+            if (type == typeof(long)) return (long)Next() << 33;
+            if (type == typeof(float)) return Next() + 0.5f;
             if (type == typeof(bool)) return current == null || !(bool)current;
             if (type == typeof(char)) return 'B';
-            if (type == typeof(string)) return "v" + next++;
+            if (type == typeof(string)) return "v" + Next();
             if (type.IsEnum) return Enum.ToObject(type, current == null ? 1 : (int)current + 1);
             int count = depth < MaxDepth ? 2 : 0;
             if (type.IsArray)
