@@ -9,7 +9,7 @@ namespace RPG
         public string name = "";
         public int map_id;
         public Rectangle rect = new Rectangle(0, 0, 0, 0);
-        public int[] encounter_list;
+        public int[] encounter_list = new int[0];
         public int order;
         public int expected_level = 1;
 

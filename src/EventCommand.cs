@@ -6,21 +6,21 @@ namespace RPG {
     public class EventCommand : IBinarizable {
         public int code;
         public int indent;
-        public List<int> ints;
-        public List<long> int64s;
-        public List<string> strings;
-        public List<bool> bools;
-        public List<SE> sEs;
-        public List<BGM> bGMs;
-        public List<BGS> bGSs;
-        public List<ME> mEs;
-        public List<MoveCommand> moveCommands;
-        public List<MoveRoute> moveRoutes;
-        public List<string[]> arrays;
-        public List<MyColor> colors;
-        public List<MyTone> tones;
+        public List<int> ints = new List<int>();
+        public List<long> int64s = new List<long>();
+        public List<string> strings = new List<string>();
+        public List<bool> bools = new List<bool>();
+        public List<SE> sEs = new List<SE>();
+        public List<BGM> bGMs = new List<BGM>();
+        public List<BGS> bGSs = new List<BGS>();
+        public List<ME> mEs = new List<ME>();
+        public List<MoveCommand> moveCommands = new List<MoveCommand>();
+        public List<MoveRoute> moveRoutes = new List<MoveRoute>();
+        public List<string[]> arrays = new List<string[]>();
+        public List<MyColor> colors = new List<MyColor>();
+        public List<MyTone> tones = new List<MyTone>();
 
-        public int[] types;
+        public int[] types = new int[0];
         public object[] parameters = new object[0];
 
         public EventCommand() { }

@@ -5,15 +5,15 @@ using System.IO;
 namespace RPG {
     public class MoveCommand : IBinarizable {
         public int code;
-        public List<int> ints;
-        public List<long> int64s;
-        public List<string> strings;
-        public List<bool> bools;
-        public List<SE> sEs;
-        public List<BGM> bGMs;
-        public List<MoveCommand> moveCommands;
-        public List<MoveRoute> moveRoutes;
-        public int[] types;
+        public List<int> ints = new List<int>();
+        public List<long> int64s = new List<long>();
+        public List<string> strings = new List<string>();
+        public List<bool> bools = new List<bool>();
+        public List<SE> sEs = new List<SE>();
+        public List<BGM> bGMs = new List<BGM>();
+        public List<MoveCommand> moveCommands = new List<MoveCommand>();
+        public List<MoveRoute> moveRoutes = new List<MoveRoute>();
+        public int[] types = new int[0];
         public object[] parameters = new object[0];
 
         public MoveCommand(BinaryReader br) {

@@ -11,7 +11,8 @@ namespace RPG {
         public Page[] pages;
 
         public Troop() {
-            pages = new Page[1];
+            members = new Member[0];
+            pages = new Page[] { new Page() };
         }
 
         public Troop(BinaryReader br) {
@@ -137,7 +138,7 @@ namespace RPG {
 
         public Condition condition = new Condition();
         public int span = 0;
-        public EventCommand[] list = new EventCommand[1];
+        public EventCommand[] list = new EventCommand[] { new EventCommand() };
 
         public Page() { }
 

@@ -14,8 +14,8 @@ namespace RPG
         public int animation2_hue = 0;
         public int position = 1;
         public int frame_max = 1;
-        public Frame[] frames = new Frame[1];
-        public Timing[] timings;
+        public Frame[] frames = new Frame[] { new Frame() };
+        public Timing[] timings = new Timing[0];
 
         public Animation()
         {
@@ -110,7 +110,7 @@ namespace RPG
     public class Timing
     {
         public int frame = 0;
-        public SE SE;
+        public SE SE = new SE();
         public int flash_scope = 0;
         public MyColor flash_color = new MyColor(255f, 255f, 255f, 255f);
         public int flash_duration = 5;

@@ -30,7 +30,7 @@ namespace RPG
 		public bool			has_critical = false;
 		public Table		element_ranks = new Table(1);
 		public Table		state_ranks = new Table(1);
-		public Action[]		actions = new Action[1];
+		public Action[]		actions = new Action[] { new Action() };
 		public string		note = "";
         public int weapon = -1;
         public bool hiddenHp = false;

@@ -71,9 +71,9 @@ namespace RPG
         public bool absorb_damage = false;
         public bool ignore_defense = false;
 
-        public int[] element_set;
-        public int[] plus_state_set;
-        public int[] minus_state_set;
+        public int[] element_set = new int[0];
+        public int[] plus_state_set = new int[0];
+        public int[] minus_state_set = new int[0];
         public int stun = 0;
 
         public UsableItem()
@@ -364,8 +364,8 @@ namespace RPG
         public bool fast_attack = false;
         public bool dual_attack = false;
         public bool critical_bonus = false;
-        public int[] element_set;
-        public int[] state_set;
+        public int[] element_set = new int[0];
+        public int[] state_set = new int[0];
         public int ranged_bullet_icon = 0;
         public AnimationType animation_type = AnimationType.Attack;
 
@@ -482,8 +482,8 @@ namespace RPG
         public bool half_mp_cost = false;
         public bool double_exp_gain = false;
         public bool auto_hp_recover = false;
-        public int[] element_set;
-        public int[] state_set;
+        public int[] element_set = new int[0];
+        public int[] state_set = new int[0];
         public override void binary_write(System.IO.BinaryWriter bw)
         {
             base.binary_write(bw);

@@ -40,7 +40,7 @@ namespace RPG
         }
         public override bool Equals(object target)
         {
-            if (target.GetType() == typeof(MyTone))
+            if (target != null && target.GetType() == typeof(MyTone))
             {
                 MyTone t = (MyTone)target;
                 return t.red == this.red && t.green == this.green &&

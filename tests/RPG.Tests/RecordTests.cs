@@ -27,6 +27,32 @@ namespace RPG.Tests
             Records.AssertSame(new T[] { record, second }, array);
         }
 
+        static void SavesAsMade<T>(T record, Func<BinaryReader, T> read) where T : class, IBinarizable
+        {
+            Records.AssertSame(record, Records.Load(Records.Save(record.binary_write), read));
+        }
+
+        // A record made with its parameterless constructor, as an editor makes a new one, saves, loads back and digests.
+        [Fact]
+        public void New_records_save_load_and_digest()
+        {
+            SavesAsMade(new Enemy(), br => new Enemy(br));
+            SavesAsMade(new Animation { timings = new Timing[] { new Timing() } }, br => new Animation(br));
+            SavesAsMade(new Item(), br => new Item(br));
+            SavesAsMade(new Weapon(), br => new Weapon(br));
+            SavesAsMade(new Armor(), br => new Armor(br));
+            SavesAsMade(new Troop(), br => new Troop(br));
+            SavesAsMade(new CommonEvent(), br => new CommonEvent(br));
+            SavesAsMade(new Area(), br => new Area(br));
+            SavesAsMade(new Event(), br => new Event(br));
+            SavesAsMade(new MoveRoute(), br => new MoveRoute(br));
+            SavesAsMade(new SystemRecord(), br => new SystemRecord(br));
+
+            new Troop().DigestParameters();
+            new CommonEvent().DigestParameters();
+            new MoveRoute().DigestParameters();
+        }
+
         [Fact]
         public void Actor() => RoundTrip(() => new Actor(), br => new Actor(br), RPG.Actor.LoadArray);
 

@@ -179,15 +179,15 @@ namespace ProjectOne.RPG
 
         public int[] party_members = new int[] { 1 }; // Party initial members
         public String[] elements = new String[] {   // Element names
-            null,
+            "",
 			""
 	    };
         public String[] switches = new String[] {   // Switch names
-            null,
+            "",
 			""
 	    };
         public String[] variables = new String[] {  // Variable names
-            null,
+            "",
 			""
 	    };
 
@@ -221,7 +221,10 @@ namespace ProjectOne.RPG
 
         public System()
         {
-
+            for (int i = 0; i < this.sounds.Length; i++)
+            {
+                this.sounds[i] = new AudioFile();
+            }
         }
 
         public System(BinaryReader br)
