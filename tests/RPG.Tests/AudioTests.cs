@@ -132,6 +132,33 @@ namespace RPG.Tests
             Assert.Equal(7, UpdatesUntilStopped(() => sound.MEfading));
         }
 
+        [Fact]
+        public void A_BGS_or_ME_played_during_a_fade_is_not_faded_with_the_one_before_it()
+        {
+            new BGS { name = "Rain" }.play();
+            BGS.fade(100);
+            new BGS { name = "Rain" }.play();
+            Assert.False(sound.BGSfading);
+
+            new ME { name = "Fanfare" }.play();
+            ME.fade(100);
+            new ME { name = "Fanfare" }.play();
+            Assert.False(sound.MEfading);
+        }
+
+        [Fact]
+        public void Playing_a_BGS_stops_the_one_before_it()
+        {
+            // A game's loop calls FrameworkDispatcher.Update each frame, which frees the voices of stopped
+            // sounds; a BGS left looping keeps its voice, and after 256 of them playing throws.
+            for (int i = 0; i < 300; i++)
+            {
+                FrameworkDispatcher.Update();
+                sound.play_BGS("Audio/BGS/Rain", 80, 100);
+                sound.update(16f);
+            }
+        }
+
         [Theory]
         [InlineData(50, 50)]
         [InlineData(0, 1)]

@@ -193,7 +193,7 @@ namespace RPG
             {
                 if (this.BGM != null)
                 {
-                    this.BGM.Volume = musicVolume;
+                    this.BGM.Volume = BGMvolume;
                 }
                 meStoppingBGM = false;
             }
@@ -478,6 +478,8 @@ namespace RPG
         /// <param name="pitch"></param>
         public void play_BGS(string name, int volume, int pitch)
         {
+            // Stop the current BGS before playback
+            this.stop_BGS();
             if (this.BGSlist.ContainsKey(name))
             {
                 this.BGS = BGSlist[name].CreateInstance();
@@ -513,6 +515,7 @@ namespace RPG
                     return;
                 }
             }
+            this.BGSfading = false;
             this.BGS.IsLooped = true;
             this.BGS.Pitch = (pitch - 100) / 100f;
             this.BGS.Volume = (volume / 100f) * this.soundVolume;
@@ -567,6 +570,7 @@ namespace RPG
                     return;
                 }
             }
+            this.MEfading = false;
             this.ME.Pitch = (pitch - 100) / 100f;
             this.ME.Volume = (volume / 100f) * this.soundVolume;
             this.MEvolume = this.ME.Volume;
