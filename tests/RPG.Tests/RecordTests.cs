@@ -12,8 +12,7 @@ namespace RPG.Tests
             where T : class, IBinarizable
         {
             T record = Records.Fill(make());
-            T loaded = Records.Load(Records.Save(record.binary_write), read);
-            Records.AssertSame(record, loaded);
+            SavesAsMade(record, read);
 
             if (loadArray == null)
                 return;
