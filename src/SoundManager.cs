@@ -5,7 +5,6 @@ using Microsoft.Xna.Framework.Audio;
 using System.IO;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
-using CommonX;
 
 namespace RPG
 {
@@ -56,10 +55,10 @@ namespace RPG
         private float BGSfadeoff;
         private float BGMfadeoff;
         private float MEfadeoff;
-        private SDictionary<string, SoundEffect> SElist;
-        private SDictionary<string, SoundEffect> MElist;
-        private SDictionary<string, SoundEffect> BGMlist;
-        private SDictionary<string, SoundEffect> BGSlist;
+        private Dictionary<string, SoundEffect> SElist;
+        private Dictionary<string, SoundEffect> MElist;
+        private Dictionary<string, SoundEffect> BGMlist;
+        private Dictionary<string, SoundEffect> BGSlist;
         private List<string> NASElist;
         private List<string> NAMElist;
         private List<string> NABGMlist;
@@ -75,10 +74,10 @@ namespace RPG
         public SoundManager(ContentManager Content)
         {
             this.Content = Content;
-            this.SElist = new SDictionary<string, SoundEffect>();
-            this.BGMlist = new SDictionary<string, SoundEffect>();
-            this.BGSlist = new SDictionary<string, SoundEffect>();
-            this.MElist = new SDictionary<string, SoundEffect>();
+            this.SElist = new Dictionary<string, SoundEffect>();
+            this.BGMlist = new Dictionary<string, SoundEffect>();
+            this.BGSlist = new Dictionary<string, SoundEffect>();
+            this.MElist = new Dictionary<string, SoundEffect>();
             this.NASElist = new List<string>();
             this.NABGMlist = new List<string>();
             this.NABGSlist = new List<string>();

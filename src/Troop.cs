@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using CommonX;
 
 namespace RPG {
 	public class Troop : IBinarizable {
@@ -202,7 +201,7 @@ namespace RPG {
         }
 
         [System.Xml.Serialization.XmlIgnore]
-        public SDictionary<int, Event> events = new SDictionary<int, Event>();
+        public Dictionary<int, Event> events = new Dictionary<int, Event>();
 
         public int map_id;
 
