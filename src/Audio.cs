@@ -13,7 +13,7 @@ namespace RPG
     public static class Audio
     {
 
-        #region ME
+        #region BGM
         public static void bgm_fade(int time)
         {
             BGM.fade(time);

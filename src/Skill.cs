@@ -96,12 +96,12 @@ namespace RPG
 		public static Skill[] LoadArray(BinaryReader br)
 		{
 			int num = br.ReadInt32();
-			Skill[] array1 = new Skill [ num ];
+			Skill[] array_data = new Skill [ num ];
 			for (int i=0; i < num; i++)
 			{
-				array1[i] = new Skill(br);
+				array_data[i] = new Skill(br);
 			}
-			return array1;
+			return array_data;
 
 		}
 

@@ -598,8 +598,8 @@ namespace RPG
         /// <summary>
         /// Stops currently playing SE (typically last played SE).
         /// </summary>
-        /// <param name="p"></param>
-        public void stop_SE(string p)
+        /// <param name="name"></param>
+        public void stop_SE(string name)
         {
             if (this.SE != null)
             {
@@ -646,16 +646,16 @@ namespace RPG
         /// <summary>
         /// Wrapper for global "Audio.bgm_stop"
         /// </summary>
-        /// <param name="p"></param>
-        public void stop_BGM(string p)
+        /// <param name="name"></param>
+        public void stop_BGM(string name)
         {
             this.stop_BGM();
         }
         /// <summary>
         /// Wrapper for global "Audio.me_stop"
         /// </summary>
-        /// <param name="p"></param>
-        public void stop_ME(string p)
+        /// <param name="name"></param>
+        public void stop_ME(string name)
         {
             this.stop_ME();
         }

@@ -362,9 +362,9 @@ namespace RPG {
             event_id = br.ReadInt32();
         }
 
-        public RumblePoint(int p, int p_2) {
-            this.event_id = p;
-            this.F = p_2;
+        public RumblePoint(int event_id, int F) {
+            this.event_id = event_id;
+            this.F = F;
         }
 
         #region Binarizable
