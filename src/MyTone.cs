@@ -72,8 +72,7 @@ namespace RPG
         public void toColors(out Color colorPlus, out Color colorMinus)
         {
             colorPlus = new Color(red > 0 ? red / 255 : 0, green > 0 ? green / 255 : 0, blue > 0 ? blue / 255 : 0, 0);
-            Vector3 v3 = colorPlus.ToVector3();
-            if (v3.Length() > 0)
+            if (colorPlus.ToVector3().Length() > 0)
             {
                 colorPlus.A = 255;
             }

@@ -64,8 +64,6 @@ namespace RPG
         private List<string> NABGMlist;
         private List<string> NABGSlist;
         private ContentManager Content;
-        private SoundEffectInstance newBGM;
-        private bool crossfading;
         private bool meStoppingBGM;
         private SoundEffectInstance BGMtoSTOP;
         private SoundEffectInstance BGStoSTOP;
@@ -115,7 +113,7 @@ namespace RPG
                 if (this.BGS != null)
                 {
                     BGStime += 16f;
-                    this.BGS.Volume = MathHelper.Lerp(BGSvolume, 0f, Math.Min(BGStime * 1f / BGSfadeoff, 1f));
+                    this.BGS.Volume = MathHelper.Lerp(BGSvolume, 0f, Math.Min(BGStime / BGSfadeoff, 1f));
                     if (this.BGS.Volume <= 0)
                     {
                         this.BGS.Stop();
@@ -133,7 +131,7 @@ namespace RPG
                 if (this.BGM != null)
                 {
                     BGMtime += 16f;
-                    this.BGM.Volume = MathHelper.Lerp(BGMvolume, 0f, Math.Min(BGMtime * 1f / BGMfadeoff, 1f));
+                    this.BGM.Volume = MathHelper.Lerp(BGMvolume, 0f, Math.Min(BGMtime / BGMfadeoff, 1f));
                     if (this.BGM.Volume <= 0)
                     {
                         this.BGM.Stop();
@@ -151,7 +149,7 @@ namespace RPG
                 if (this.ME != null)
                 {
                     MEtime += 16f;
-                    this.ME.Volume = MathHelper.Lerp(MEvolume, 0f, Math.Min((MEtime) * 1f / (MEfadeoff), 1f));
+                    this.ME.Volume = MathHelper.Lerp(MEvolume, 0f, Math.Min(MEtime / MEfadeoff, 1f));
                     if (this.ME.Volume <= 0)
                     {
                         this.ME.Stop();
@@ -439,7 +437,6 @@ namespace RPG
                         this.BGMlist.Add(name, Content.Load<SoundEffect>(name));
                         // Make the soundeffectinstance.
                         this.BGM = BGMlist[name].CreateInstance();
-                        this.newBGM = BGMlist[name].CreateInstance();
                     }
                     catch (ContentLoadException e)
                     {
@@ -805,7 +802,7 @@ namespace RPG
         public int MusicVolume
         {
             get { return (int)(this.musicVolume * 100.0f); }
-            set { musicVolume = (float)value / 100.0f; }
+            set { musicVolume = value / 100.0f; }
         }
 
         /// <summary>
@@ -814,7 +811,7 @@ namespace RPG
         public int SoundVolume
         {
             get { return (int)(this.soundVolume * 100.0f); }
-            set { soundVolume = (float)value / 100.0f; }
+            set { soundVolume = value / 100.0f; }
         }
         #endregion
     }

@@ -31,7 +31,7 @@ namespace RPG
 		{
 			if (i < sizex && j < sizey && k < sizez)
 			{
-				return (int)(this.data[i + j * sizex + k * (sizey * sizex)]);
+				return this.data[i + j * sizex + k * (sizey * sizex)];
 			}
 			else
 			{
@@ -44,7 +44,7 @@ namespace RPG
 		{
 			if (i < sizex && j < sizey && k < sizez)
 			{
-				this.data[i + j * sizex + k * (sizey * sizex)] = (int)value;
+				this.data[i + j * sizex + k * (sizey * sizex)] = value;
 			}
 
 		}
