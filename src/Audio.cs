@@ -269,8 +269,6 @@ namespace RPG
                 AudioFile.Sound.ClearLastBGS();
                 return;
             }
-            // Stop the current BGS before playback
-            AudioFile.Sound.stop_BGS();
             AudioFile.Sound.play_BGS("Audio/BGS/" + this.name, this.volume, this.pitch);
             AudioFile.Sound.LastBGS = this;
         }
